@@ -34,7 +34,7 @@ public class FallingBlockSpawner : MonoBehaviour {
             // Orthographic size is half the view height, and aspect times it is half the width.
             Vector3 randomSpawn = new Vector3(Random.Range(-screenWidth, screenWidth), screenHeight + randomScale.y, 0);
 
-			GameObject fallingBlock = Instantiate(fallingBlockPrefab, randomSpawn, Quaternion.Euler(0, 0, 0)) as GameObject;
+			GameObject fallingBlock = Instantiate(fallingBlockPrefab, randomSpawn, Quaternion.Euler(0, 0, 0));
 
 			// Blocks in the outer thirds tilt only toward the centre, and middle blocks tilt
 			// either way, up to 15 degrees.
